@@ -245,7 +245,7 @@ namespace MelvoNia
 			TextView tvServices2 = FindViewById<TextView> (Resource.Id.tvSdServices2);
 			
 			
-			_tracker.SetScreenName (tvTitle.Text + " Detail View");
+			_tracker.SetScreenName (sd.Name + " Detail View");
 			
 			_tracker.Send (new HitBuilders.ScreenViewBuilder ().Build ());
 			

@@ -355,6 +355,9 @@ namespace MelvoNia
 		
 		public void CallPhone(string phonenumber)
 		{
+			Android.Net.Uri callUri = Android.Net.Uri.Parse("tel:"+phonenumber);
+			Intent callIntent = new Intent(Intent.ActionView, callUri); 
+			StartActivity(callIntent); 
 		}
 		
 		public void GoHome(object sender, EventArgs e)
@@ -527,14 +530,14 @@ namespace MelvoNia
 					menu.CloseContactView();
 					return false;
 				}
-				else if (menu.StoreMapViewOpened)
-				{
-					menu.CloseStoresMapView();
-					return false;
-				}
 				else if (menu.StoreDetailViewOpened)
 				{
 					menu.CloseStoresDetailView();
+					return false;
+				}
+				else if (menu.StoreMapViewOpened)
+				{
+					menu.CloseStoresMapView();
 					return false;
 				}
 				else if (menu.GoodSamViewOpened)

@@ -1,0 +1,7 @@
+// Stand-in for Android.Gms.Common, which MelvoNia only names in a using.
+namespace Android.Gms.Common
+{
+	internal class Placeholder
+	{
+	}
+}

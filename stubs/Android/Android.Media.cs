@@ -1,0 +1,7 @@
+// Stand-in for Android.Media, which MelvoNia only names in a using.
+namespace Android.Media
+{
+	internal class Placeholder
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Android.OS: only what MelvoNia calls.
+namespace Android.OS
+{
+	public class Bundle
+	{
+	}
+}
