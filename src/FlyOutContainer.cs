@@ -249,6 +249,9 @@ namespace MelvoNia
 			
 			_tracker.Send (new HitBuilders.ScreenViewBuilder ().Build ());
 			
+			foreach (int id in new int[] { Resource.Id.imgSd1, Resource.Id.imgSd2, Resource.Id.imgSd3, Resource.Id.imgSd4 })
+				FindViewById<ImageView> (id).Visibility = ViewStates.Invisible;
+			
 			int count = 0;
 			if (sd.RVAccessories) {
 				count++;
@@ -437,6 +440,8 @@ namespace MelvoNia
 					return false;
 				
 				// Initialize velocity tracker.
+				if (velocityTracker != null)
+					velocityTracker.Recycle ();
 				velocityTracker = VelocityTracker.Obtain ();
 				velocityTracker.AddMovement (ev);
 				

@@ -44,7 +44,7 @@ namespace MelvoNia
 		{
 			if (result != null && !string.IsNullOrEmpty(result.Text))
 			{
-				if (result.Text.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+				if (result.Text.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || result.Text.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
 				{
 					menu.ShowURL( result.Text );
 				}
@@ -312,7 +312,7 @@ namespace MelvoNia
 
 				_tracker.Send(new HitBuilders.EventBuilder("Stores","Directions").SetLabel(txtStoreDetailType.Text).Build());
 				
-				Android.Net.Uri callUri = Android.Net.Uri.Parse("geo:0,0?q="+txtStoreDetailAddress.Text);
+				Android.Net.Uri callUri = Android.Net.Uri.Parse("geo:0,0?q="+Android.Net.Uri.Encode(txtStoreDetailAddress.Text));
 				Intent callIntent = new Intent(Intent.ActionView, callUri); 
 				StartActivity(callIntent);
 			};

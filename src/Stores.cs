@@ -88,7 +88,7 @@ namespace MelvoNia
 				
 				var req = WebRequest.Create (url) as HttpWebRequest;
 				req.Timeout = 8000;
-				var resp = req.GetResponse () as HttpWebResponse;		
+				using var resp = req.GetResponse () as HttpWebResponse;		
 				
 				var reader = new XmlTextReader (resp.GetResponseStream ());
 				reader.XmlResolver = null;
@@ -140,7 +140,7 @@ namespace MelvoNia
 			}
 		}
 		
-		private void LoadStoreDetails (string _storeid, string _storename)
+		private async void LoadStoreDetails (string _storeid, string _storename)
 		{
 			StoresDetails sd = new StoresDetails ();
 			Globals g = new Globals ();
@@ -151,7 +151,7 @@ namespace MelvoNia
 			
 			var req = WebRequest.Create (url) as HttpWebRequest;
 			req.Timeout = 5000;
-			var resp = req.GetResponse () as HttpWebResponse;
+			using var resp = await req.GetResponseAsync () as HttpWebResponse;
 			
 			var reader = new XmlTextReader (resp.GetResponseStream ());
 			reader.XmlResolver = null;

@@ -20,7 +20,7 @@ namespace MelvoNia.Tests
 			Assert.True (phone.View<View> ("contactLayout").IsShown);
 			Assert.Equal (new[] {
 				"Intent { act=android.intent.action.VIEW dat=tel:1-800-555-0142 }",
-				"Intent { act=android.intent.action.VIEW dat=geo:0,0?q=100 Trailhead Way, Springfield, IL 62701 }",
+				"Intent { act=android.intent.action.VIEW dat=geo:0,0?q=100%20Trailhead%20Way%2C%20Springfield%2C%20IL%2062701 }",
 				"Intent { act=android.intent.action.SEND typ=message/rfc822 android.intent.extra.EMAIL=csretail@trailhead.example android.intent.extra.SUBJECT=Trailhead Outfitters Customer Service }"
 			}, phone.App.StartedIntents.Select (i => i.ToString ()));
 			var rows = phone.App.ContentResolver.Rows;
@@ -42,6 +42,7 @@ namespace MelvoNia.Tests
 
 		[Theory]
 		[InlineData ("http://m.melvonia.com/item/7", "http://m.melvonia.com/item/7")]
+		[InlineData ("https://m.melvonia.com/item/7", "https://m.melvonia.com/item/7")]
 		[InlineData ("0123 45/6", "http://www.melvonia.com/app/v1.0/skudetail.cfm?upc=0123%2045%2F6")]
 		public void ScannedCodeOpensInTheWebView (string code, string url)
 		{

@@ -43,6 +43,10 @@ namespace MelvoNia.Tests
 			phone.Do ("back");
 			Assert.True (phone.View<View> ("StoresMap").IsShown);
 			Assert.False (phone.View<View> ("StoreDetail").IsShown);
+			phone.Do ("marker Peoria");
+			Assert.Equal (Resource.Drawable.carCash, phone.View<ImageView> ("imgSd1").ImageResource);
+			Assert.False (phone.View<View> ("imgSd2").IsShown || phone.View<View> ("imgSd3").IsShown);
+			phone.Do ("back");
 			phone.Do ("back");
 			Assert.True (phone.View<View> ("homeButtons").IsShown);
 		}

@@ -262,6 +262,11 @@ namespace Android.Views
 			float velocity = last.EventTime == first.EventTime ? 0 : (last.GetX () - first.GetX ()) * units / (last.EventTime - first.EventTime);
 			XVelocity = Math.Max (-maxVelocity, Math.Min (maxVelocity, velocity));
 		}
+
+		public void Recycle ()
+		{
+			movements.Clear ();
+		}
 	}
 
 	public class ViewConfiguration

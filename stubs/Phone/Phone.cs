@@ -1,9 +1,11 @@
-// Stand-in for the phone: launches the MainLauncher activity as Android does, takes typed commands and prints the screen after each.
+// Stand-in for the phone: launches the MainLauncher activity as Android does, runs its UI thread's posted work, takes typed commands and prints the screen after each.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using Android.App;
 using Android.Gms.Analytics;
 using Android.Gms.Maps;
@@ -20,6 +22,34 @@ namespace Stubs
 	{
 		public readonly Activity App;
 		int hitsShown, intentsShown, rowsShown;
+		readonly UiThread uiThread = new UiThread ();
+
+		class UiThread : SynchronizationContext
+		{
+			readonly BlockingCollection<Action> posted = new BlockingCollection<Action> ();
+			int operations;
+
+			public override void Post (SendOrPostCallback callback, object state)
+			{
+				posted.Add (() => callback (state));
+			}
+
+			public override void OperationStarted ()
+			{
+				Interlocked.Increment (ref operations);
+			}
+
+			public override void OperationCompleted ()
+			{
+				Interlocked.Decrement (ref operations);
+			}
+
+			public void RunPosted ()
+			{
+				while (operations > 0 || posted.Count > 0)
+					posted.Take () ();
+			}
+		}
 
 		public Phone ()
 		{
@@ -44,6 +74,18 @@ namespace Stubs
 		}
 
 		public void Do (string command)
+		{
+			var previous = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext (uiThread);
+			try {
+				Perform (command);
+				uiThread.RunPosted ();
+			} finally {
+				SynchronizationContext.SetSynchronizationContext (previous);
+			}
+		}
+
+		void Perform (string command)
 		{
 			string[] words = command.Trim ().Split (' ', 2);
 			string argument = words.Length > 1 ? words [1] : "";
