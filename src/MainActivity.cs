@@ -237,7 +237,7 @@ namespace MelvoNia
 			//Phone Contact
 			Button btnContactNormal = FindViewById<Button>(Resource.Id.buttonContactNormal);
 			Button btnContactDesk = FindViewById<Button>(Resource.Id.buttonContactDesk);
-			Button btnContactMails = FindViewById<Button>(Resource.Id.buttonContactMap);
+			Button btnContactMap = FindViewById<Button>(Resource.Id.buttonContactMap);
 			Button btnContactEmail = FindViewById<Button>(Resource.Id.buttonContactEmail);
 			Button btnContactCS = FindViewById<Button>(Resource.Id.buttonContactCS);
 			Button btnContactFeedback = FindViewById<Button>(Resource.Id.buttonContactFeedback);
@@ -248,13 +248,13 @@ namespace MelvoNia
 			btnContactDesk.SetWidth(devWidth/2-60);
 			btnContactDesk.SetHeight(120);
 
-			btnContactMails.SetWidth(devWidth/2-60);
-			btnContactMails.SetHeight(120);
+			btnContactMap.SetWidth(devWidth/2-60);
+			btnContactMap.SetHeight(120);
 
 			btnContactEmail.SetWidth(devWidth/2-60);
 			btnContactEmail.SetHeight(120);
 			
-			btnContactMails.Click += (sender, e) =>  
+			btnContactMap.Click += (sender, e) =>  
 			{
 				TextView txtStoreDetailPhone = FindViewById<TextView>(Resource.Id.txtStoreDetailPhone);
 				TextView txtStoreDetailAddress = FindViewById<TextView>(Resource.Id.txtStoreDetailAddress);
@@ -312,9 +312,9 @@ namespace MelvoNia
 
 				_tracker.Send(new HitBuilders.EventBuilder("Stores","Directions").SetLabel(txtStoreDetailType.Text).Build());
 				
-				Android.Net.Uri callUri = Android.Net.Uri.Parse("geo:0,0?q="+Android.Net.Uri.Encode(txtStoreDetailAddress.Text));
-				Intent callIntent = new Intent(Intent.ActionView, callUri); 
-				StartActivity(callIntent);
+				Android.Net.Uri geoUri = Android.Net.Uri.Parse("geo:0,0?q="+Android.Net.Uri.Encode(txtStoreDetailAddress.Text));
+				Intent mapIntent = new Intent(Intent.ActionView, geoUri); 
+				StartActivity(mapIntent);
 			};
 			
 			btnContactDesk.Click += (sender, e) =>  

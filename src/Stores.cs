@@ -76,7 +76,7 @@ namespace MelvoNia
 			LoadStoreDetails (storelist [e.Marker.Title], e.Marker.Title);
         }		
 		
-		private void AddMonkeyMarkersToMap (string lat, string lng)
+		private void AddStoreMarkersToMap (string lat, string lng)
 		{			
 			_map.Clear();
 			try
@@ -123,7 +123,7 @@ namespace MelvoNia
 			if (_map == null) {
 				_map = _mapFragment.Map;
 				if (_map != null) {					
-					AddMonkeyMarkersToMap(string.Empty, string.Empty);					
+					AddStoreMarkersToMap(string.Empty, string.Empty);					
 
 					_map.MyLocationEnabled = true;					
 
@@ -164,58 +164,58 @@ namespace MelvoNia
 				sd.Address = node.ChildNodes [1].InnerXml.ToString () + "\n" + node.ChildNodes [2].InnerXml.ToString () + ", " + node.ChildNodes [3].InnerXml.ToString () + " " + node.ChildNodes [4].InnerXml.ToString ();
 				sd.Phone = node.ChildNodes [0].InnerXml.ToString ();			
 				
-				String xxx = string.Empty;
-				String yyy = string.Empty;
-				String zzz = string.Empty;
+				String seasons = string.Empty;
+				String days = string.Empty;
+				String hours = string.Empty;
 				
-				String ca = "0";
-				String cc = "0";
-				String accy = "0";
-				String rpt = "0";
+				String collisionCenter = "0";
+				String carCash = "0";
+				String rvAccessories = "0";
+				String rvSales = "0";
 				
-				ca = node.ChildNodes [7].InnerXml.ToString ();
-				cc = node.ChildNodes [8].InnerXml.ToString ();
-				accy = node.ChildNodes [9].InnerXml.ToString ();
-				rpt = node.ChildNodes [10].InnerXml.ToString ();
+				collisionCenter = node.ChildNodes [7].InnerXml.ToString ();
+				carCash = node.ChildNodes [8].InnerXml.ToString ();
+				rvAccessories = node.ChildNodes [9].InnerXml.ToString ();
+				rvSales = node.ChildNodes [10].InnerXml.ToString ();
 	
 				for (int y = 11; y < 17; y += 3) {
 					if (node.ChildNodes [y] != null) {
-						xxx += node.ChildNodes [y].InnerXml.ToString ().Replace ("/n", "\n");
-						yyy += node.ChildNodes [y + 1].InnerXml.ToString ().Replace ("/n", "\n");
+						seasons += node.ChildNodes [y].InnerXml.ToString ().Replace ("/n", "\n");
+						days += node.ChildNodes [y + 1].InnerXml.ToString ().Replace ("/n", "\n");
 						
 					
 						String test = node.ChildNodes [y + 1].InnerXml.ToString ();
-						int c = node.ChildNodes [y + 1].InnerXml.ToString ().Split (new string[] { "/n" }, StringSplitOptions.None).Count ();
+						int dayLines = node.ChildNodes [y + 1].InnerXml.ToString ().Split (new string[] { "/n" }, StringSplitOptions.None).Count ();
 				
-						for (int i = 1; i < c; i++) {
-							xxx += "\n";
+						for (int i = 1; i < dayLines; i++) {
+							seasons += "\n";
 							
 						}
 						
 	
-						zzz += node.ChildNodes [y + 2].InnerXml.ToString ().Replace ("/n", "\n");
-						zzz += "\n\n";
-						yyy += "\n\n";
-						xxx += "\n\n";
+						hours += node.ChildNodes [y + 2].InnerXml.ToString ().Replace ("/n", "\n");
+						hours += "\n\n";
+						days += "\n\n";
+						seasons += "\n\n";
 					}
 				}
 				sd.Services1 = node.ChildNodes [5].InnerText.ToString ().Replace ("/n", "\n");
 				sd.Services2 = node.ChildNodes [6].InnerText.ToString ().Replace ("/n", "\n");
-				sd.Hours = zzz;
-				sd.Seasons = xxx;
-				sd.Days = yyy;
+				sd.Hours = hours;
+				sd.Seasons = seasons;
+				sd.Days = days;
 				
 				
-				if (ca == "1") {
+				if (collisionCenter == "1") {
 					sd.CollisionCenter = true;
 				}
-				if (cc == "1") {
+				if (carCash == "1") {
 					sd.CarCash = true;
 				}
-				if (accy == "1") {
+				if (rvAccessories == "1") {
 					sd.RVAccessories = true;
 				}
-				if (rpt == "1") {
+				if (rvSales == "1") {
 					sd.RVSales = true;
 				}							
 			}
