@@ -106,7 +106,7 @@ namespace MelvoNia
 			ImageButton btnScanner = FindViewById<ImageButton>(Resource.Id.btnScanner);
 
 			_mapFragment = FragmentManager.FindFragmentById(Resource.Id.map) as MapFragment;
-			Stores stores; stores = new Stores();
+			Stores stores = new Stores();
 			stores.Init(_mapFragment, menu);
 			
 			ImageButton btnGoodSamClub = FindViewById<ImageButton>(Resource.Id.btnGoodSamClub);
@@ -257,7 +257,6 @@ namespace MelvoNia
 			btnContactMap.Click += (sender, e) =>  
 			{
 				TextView txtStoreDetailPhone = FindViewById<TextView>(Resource.Id.txtStoreDetailPhone);
-				TextView txtStoreDetailAddress = FindViewById<TextView>(Resource.Id.txtStoreDetailAddress);
 				TextView txtStoreDetailType = FindViewById<TextView>(Resource.Id.txtStoreDetailType);
 
 				_tracker.Send(new HitBuilders.EventBuilder("Stores","Contact").SetLabel(txtStoreDetailType.Text).Build());
@@ -278,7 +277,7 @@ namespace MelvoNia
 				op = ContentProviderOperation.NewInsert(ContactsContract.Data.ContentUri);
 					op.WithValueBackReference(ContactsContract.Data.InterfaceConsts.RawContactId, 0);
 					op.WithValue(ContactsContract.Data.InterfaceConsts.Mimetype, ContactsContract.CommonDataKinds.Phone.ContentItemType);
-					op.WithValue(ContactsContract.CommonDataKinds.Phone.Number, (string)txtStoreDetailPhone.Text);
+					op.WithValue(ContactsContract.CommonDataKinds.Phone.Number, txtStoreDetailPhone.Text);
 					op.WithValue(ContactsContract.CommonDataKinds.Phone.InterfaceConsts.Type, Java.Lang.Integer.ValueOf((int)PhoneDataKind.Custom));
 					op.WithValue(ContactsContract.CommonDataKinds.Phone.InterfaceConsts.Label,"Work");
 
@@ -286,7 +285,7 @@ namespace MelvoNia
 				
 				try
 				{
-					ContentProviderResult[] res = ContentResolver.ApplyBatch(ContactsContract.Authority, cp_ops);
+					ContentResolver.ApplyBatch(ContactsContract.Authority, cp_ops);
 				}
 				catch
 				{
@@ -498,7 +497,6 @@ namespace MelvoNia
 
 			if (keyCode == Keycode.Back)
 			{
-				FlyOutContainer menu = FindViewById<FlyOutContainer>(Resource.Id.FlyOutContainer);
 				if (menu.WebViewOpened)
 				{
 					if (menu.WebBrowser.CanGoBack())

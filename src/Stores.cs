@@ -71,7 +71,6 @@ namespace MelvoNia
 		
 		void MapOnInfoWindowClick (object sender, GoogleMap.InfoWindowClickEventArgs e)
         {
-			Marker marker = e.Marker;
 			menu.OpenStoresDetailView ();
 			LoadStoreDetails (storelist [e.Marker.Title], e.Marker.Title);
         }		
@@ -99,12 +98,12 @@ namespace MelvoNia
 					try {
 						//adding a new marker to the map				
 						MarkerOptions markers = new MarkerOptions ()
-		                .SetPosition (new LatLng (Convert.ToDouble (node.ChildNodes [0].InnerXml.ToString ()), Convert.ToDouble (node.ChildNodes [1].InnerXml.ToString ())))
+		                .SetPosition (new LatLng (Convert.ToDouble (node.ChildNodes [0].InnerXml), Convert.ToDouble (node.ChildNodes [1].InnerXml)))
 		                .InvokeIcon (combinedIcon)
-		                .SetSnippet (string.Format ("{0}", node.ChildNodes [3].InnerXml.ToString ()))
-		                .SetTitle (string.Format ("{0}", node.ChildNodes [2].InnerXml.ToString ()));
+		                .SetSnippet (node.ChildNodes [3].InnerXml)
+		                .SetTitle (node.ChildNodes [2].InnerXml);
 			
-						storelist.Add (node.ChildNodes [2].InnerXml.ToString (), node.ChildNodes [4].InnerXml.ToString ());
+						storelist.Add (node.ChildNodes [2].InnerXml, node.ChildNodes [4].InnerXml);
 		
 						_map.AddMarker (markers);
 					} catch (Exception ex) {
@@ -132,7 +131,7 @@ namespace MelvoNia
 					_map.MyLocationChange += (object sender, GoogleMap.MyLocationChangeEventArgs e) => {
 						if (userlocation == null) {
 							userlocation = new LatLng(e.Location.Latitude,e.Location.Longitude);
-							_map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(userlocation, (float) 8));
+							_map.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(userlocation, 8));
 						}						
 					};
 					
@@ -161,31 +160,25 @@ namespace MelvoNia
 			foreach (XmlNode node in nodeList) {
 				
 				sd.Name = _storename;
-				sd.Address = node.ChildNodes [1].InnerXml.ToString () + "\n" + node.ChildNodes [2].InnerXml.ToString () + ", " + node.ChildNodes [3].InnerXml.ToString () + " " + node.ChildNodes [4].InnerXml.ToString ();
-				sd.Phone = node.ChildNodes [0].InnerXml.ToString ();			
+				sd.Address = node.ChildNodes [1].InnerXml + "\n" + node.ChildNodes [2].InnerXml + ", " + node.ChildNodes [3].InnerXml + " " + node.ChildNodes [4].InnerXml;
+				sd.Phone = node.ChildNodes [0].InnerXml;			
 				
 				String seasons = string.Empty;
 				String days = string.Empty;
 				String hours = string.Empty;
 				
-				String collisionCenter = "0";
-				String carCash = "0";
-				String rvAccessories = "0";
-				String rvSales = "0";
-				
-				collisionCenter = node.ChildNodes [7].InnerXml.ToString ();
-				carCash = node.ChildNodes [8].InnerXml.ToString ();
-				rvAccessories = node.ChildNodes [9].InnerXml.ToString ();
-				rvSales = node.ChildNodes [10].InnerXml.ToString ();
+				String collisionCenter = node.ChildNodes [7].InnerXml;
+				String carCash = node.ChildNodes [8].InnerXml;
+				String rvAccessories = node.ChildNodes [9].InnerXml;
+				String rvSales = node.ChildNodes [10].InnerXml;
 	
 				for (int y = 11; y < 17; y += 3) {
 					if (node.ChildNodes [y] != null) {
-						seasons += node.ChildNodes [y].InnerXml.ToString ().Replace ("/n", "\n");
-						days += node.ChildNodes [y + 1].InnerXml.ToString ().Replace ("/n", "\n");
+						seasons += node.ChildNodes [y].InnerXml.Replace ("/n", "\n");
+						days += node.ChildNodes [y + 1].InnerXml.Replace ("/n", "\n");
 						
 					
-						String test = node.ChildNodes [y + 1].InnerXml.ToString ();
-						int dayLines = node.ChildNodes [y + 1].InnerXml.ToString ().Split (new string[] { "/n" }, StringSplitOptions.None).Count ();
+						int dayLines = node.ChildNodes [y + 1].InnerXml.Split (new string[] { "/n" }, StringSplitOptions.None).Count ();
 				
 						for (int i = 1; i < dayLines; i++) {
 							seasons += "\n";
@@ -193,14 +186,14 @@ namespace MelvoNia
 						}
 						
 	
-						hours += node.ChildNodes [y + 2].InnerXml.ToString ().Replace ("/n", "\n");
+						hours += node.ChildNodes [y + 2].InnerXml.Replace ("/n", "\n");
 						hours += "\n\n";
 						days += "\n\n";
 						seasons += "\n\n";
 					}
 				}
-				sd.Services1 = node.ChildNodes [5].InnerText.ToString ().Replace ("/n", "\n");
-				sd.Services2 = node.ChildNodes [6].InnerText.ToString ().Replace ("/n", "\n");
+				sd.Services1 = node.ChildNodes [5].InnerText.Replace ("/n", "\n");
+				sd.Services2 = node.ChildNodes [6].InnerText.Replace ("/n", "\n");
 				sd.Hours = hours;
 				sd.Seasons = seasons;
 				sd.Days = days;
